@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Starts push notifications once and shows notifications even while the app is in focus.
+/// </summary>
+public class OneSignalStart : MonoBehaviour
+{
+    /// <summary>
+    /// Not assigned or read anywhere in the shown code.
+    /// </summary>
+    static OneSignal.NotificationOpened ph;
+
+    void Start()
+    {
+        OneSignal.StartInit("YOUR_ONESIGNAL_APP_ID")
+          .HandleNotificationOpened(HandleNotificationOpened)
+          .EndInit();
+
+        OneSignal.inFocusDisplayType = OneSignal.OSInFocusDisplayOption.Notification;
+    }
+
+    // Gets called when the player opens the notification.
+    static void HandleNotificationOpened(OSNotificationOpenedResult result)
+    {
+    }
+}

@@ -123,13 +123,13 @@ public class Database : MonoBehaviour
     string getDatabasePath(string dbName)
     {
         // Path to the database copy in the persistent data folder
-        string filepath = string.Format("{0}/{1}", Application.persistentDataPath, databaseName);
+        string filepath = string.Format("{0}/{1}", Application.persistentDataPath, dbName);
 
         if (!File.Exists(filepath))
         {
             Debug.Log("Database not in Persistent path");
             // If it doesn't exist, load the db from the StreamingAssets directory
-            WWW loadDb = new WWW("jar:file://" + Application.dataPath + "!/assets/ipa_words_clean.s3db");
+            WWW loadDb = new WWW("jar:file://" + Application.dataPath + "!/assets/" + dbName);
             // Busy-waits on the main thread until the load finishes, blocking that frame.
             while (!loadDb.isDone)
             { }

@@ -124,9 +124,8 @@ public class GameManager : MonoBehaviour
         // rule that changes the word, so at most one rule fires in a call.
         for (int i = order.Count - 1; i > 0 && correctWord.Equals(wrongWord); i--)
         {
-            // The range stays inside the untried part of the list; with 100 entries and i = 99 it
-            // is 1 to 99, so index 0 is never drawn on that pass.
-            int rInd = rand.Next(order.Count - i, order.Count);
+            // The range is the untried part of the list, 0 to i, so index 0 can be drawn too.
+            int rInd = rand.Next(0, i + 1);
             int temp = order[rInd];
             order[rInd] = order[i];
             order[i] = temp;

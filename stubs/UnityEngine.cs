@@ -66,7 +66,7 @@ namespace UnityEngine
         /// <summary>Awake and OnEnable come when the scene that makes the component has loaded.</summary>
         public T AddComponent<T>() where T : Component, new()
         {
-            T component = new T { gameObject = this, name = name };
+            T component = new T { gameObject = this };
             components.Add(component);
             return component;
         }

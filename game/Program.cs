@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using TMPro;
@@ -35,7 +34,7 @@ public static class Program
     /// <summary>A disabled or inactive button does not click.</summary>
     public static bool Click(string name)
     {
-        Button button = Shown().OfType<Button>().FirstOrDefault(shown => shown.gameObject.name == name);
+        Button button = Engine.Enabled<Button>().FirstOrDefault(shown => shown.gameObject.name == name);
         button?.onClick.Invoke();
         if (button != null)
         {
@@ -73,7 +72,7 @@ public static class Program
     public static string Screen()
     {
         StringBuilder screen = new StringBuilder("=== " + SceneManager.GetActiveScene().name + " ===\n");
-        foreach (Graphic graphic in Shown().OfType<Graphic>())
+        foreach (Graphic graphic in Engine.Enabled<Graphic>())
         {
             string text = graphic is Text label ? label.text : (graphic as TextMeshProUGUI)?.text;
             if (text != null)
@@ -82,16 +81,8 @@ public static class Program
                 screen.Append(graphic.gameObject.name + ": " + Readable(text) + color + "\n");
             }
         }
-        screen.Append("buttons: " + string.Join(" | ", Shown().OfType<Button>().Select(button => button.gameObject.name)) + "\n");
+        screen.Append("buttons: " + string.Join(" | ", Engine.Enabled<Button>().Select(button => button.gameObject.name)) + "\n");
         return screen.ToString();
-    }
-
-    /// <summary>Enabled components of active objects.</summary>
-    static List<Behaviour> Shown()
-    {
-        return GameObject.all.Where(gameObject => gameObject.activeInHierarchy)
-            .SelectMany(gameObject => gameObject.components).OfType<Behaviour>()
-            .Where(behaviour => behaviour.enabled).ToList();
     }
 
     /// <summary>Icon-font glyphs are written as their \u codes.</summary>

@@ -159,12 +159,12 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.time += Time.deltaTime;
-            foreach (MonoBehaviour behaviour in Running().Where(behaviour => !behaviour.started))
+            foreach (MonoBehaviour behaviour in Enabled<MonoBehaviour>().Where(behaviour => !behaviour.started))
             {
                 behaviour.started = true;
                 behaviour.Send("Start");
             }
-            foreach (MonoBehaviour behaviour in Running().Where(behaviour => behaviour.started))
+            foreach (MonoBehaviour behaviour in Enabled<MonoBehaviour>().Where(behaviour => behaviour.started))
             {
                 behaviour.Send("Update");
             }
@@ -184,10 +184,10 @@ namespace UnityEngine
         }
 
         /// <summary>Enabled behaviours of active objects that are still there.</summary>
-        static IEnumerable<MonoBehaviour> Running()
+        public static IEnumerable<T> Enabled<T>() where T : Behaviour
         {
             return GameObject.all.Where(gameObject => gameObject.activeInHierarchy)
-                .SelectMany(gameObject => gameObject.components).OfType<MonoBehaviour>().ToList()
+                .SelectMany(gameObject => gameObject.components).OfType<T>().ToList()
                 .Where(behaviour => behaviour.enabled && GameObject.all.Contains(behaviour.gameObject));
         }
 
@@ -198,7 +198,7 @@ namespace UnityEngine
             SceneManager.activeScene = new Scene(name, buildIndex);
             int first = GameObject.all.Count;
             scenes[buildIndex].build();
-            foreach (MonoBehaviour behaviour in Running().Where(behaviour => GameObject.all.IndexOf(behaviour.gameObject) >= first))
+            foreach (MonoBehaviour behaviour in Enabled<MonoBehaviour>().Where(behaviour => GameObject.all.IndexOf(behaviour.gameObject) >= first))
             {
                 behaviour.Send("Awake");
                 behaviour.Send("OnEnable");

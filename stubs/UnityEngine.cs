@@ -17,7 +17,8 @@ namespace UnityEngine
     {
         public string name;
 
-        /// <summary>Only GameObjects are destroyed here: their behaviours get OnDestroy.</summary>
+        /// <summary>Only GameObjects are destroyed here: their behaviours get OnDisable when enabled,
+        /// then OnDestroy.</summary>
         public static void Destroy(Object obj)
         {
             GameObject gameObject = (GameObject)obj;
@@ -26,6 +27,10 @@ namespace UnityEngine
                 Engine.invokes.RemoveAll(call => call.target.gameObject == gameObject);
                 foreach (MonoBehaviour behaviour in gameObject.components.OfType<MonoBehaviour>())
                 {
+                    if (behaviour.enabled && gameObject.activeInHierarchy)
+                    {
+                        behaviour.Send("OnDisable");
+                    }
                     behaviour.Send("OnDestroy");
                 }
                 gameObject.children.ForEach(Destroy);
@@ -290,7 +295,7 @@ namespace UnityEngine
     {
         static string persistent;
         /// <summary>The program's folder; the databases lie in its assets/.</summary>
-        public static readonly string dataPath = AppContext.BaseDirectory.TrimEnd('/');
+        public static string dataPath = AppContext.BaseDirectory.TrimEnd('/');
 
         public static string persistentDataPath
         {
@@ -341,16 +346,26 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Reads "jar:file://folder!/path" from that folder, as the player reads its package.</summary>
+    /// <summary>Reads "jar:file://folder!/path" from that folder, as the player reads its package.
+    /// A missing file gives no bytes and an error, as a failed load does.</summary>
     public class WWW
     {
         public readonly bool isDone = true;
-        public readonly byte[] bytes;
+        public readonly byte[] bytes = new byte[0];
+        public readonly string error;
 
         public WWW(string url)
         {
             string[] parts = url.Substring("jar:file://".Length).Split("!/");
-            bytes = File.ReadAllBytes(Path.Combine(parts[0], parts[1]));
+            string path = Path.Combine(parts[0], parts[1]);
+            if (File.Exists(path))
+            {
+                bytes = File.ReadAllBytes(path);
+            }
+            else
+            {
+                error = "404 Not Found";
+            }
         }
     }
 

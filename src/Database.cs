@@ -134,6 +134,11 @@ public class Database : MonoBehaviour
             while (!loadDb.isDone)
             { }
 
+            // A failed load has no database to save, and an empty file here would be used as one.
+            if (!string.IsNullOrEmpty(loadDb.error))
+            {
+                throw new System.Exception("database not loaded: " + loadDb.error);
+            }
             // Then save to Application.persistentDataPath
             File.WriteAllBytes(filepath, loadDb.bytes);
             Debug.Log("Database written");

@@ -122,9 +122,10 @@ public class GameManager : MonoBehaviour
         wrongWord = correctWord;
         // Partial Fisher-Yates: each pass draws one untried rule at random and stops at the first
         // rule that changes the word, so at most one rule fires in a call.
-        for (int i = order.Count - 1; i > 0 && correctWord.Equals(wrongWord); i--)
+        for (int i = order.Count - 1; i >= 0 && correctWord.Equals(wrongWord); i--)
         {
-            // The range is the untried part of the list, 0 to i, so index 0 can be drawn too.
+            // The range is the untried part of the list, 0 to i, so index 0 can be drawn too, and
+            // the last pass tries the one rule left there.
             int rInd = rand.Next(0, i + 1);
             int temp = order[rInd];
             order[rInd] = order[i];

@@ -31,6 +31,7 @@ public abstract class GameTest
         {
             singleton.GetField("instance", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).SetValue(null, null);
         }
+        typeof(GameManager).GetField("rand", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new System.Random());
         typeof(StageManager).GetField("stage", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 1);
         AudioListener.pause = false;
         UnityPurchasing.paysForTests = false;

@@ -1,4 +1,7 @@
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using UnityEngine;
 using Xunit;
 
 public class RoundTests : GameTest
@@ -60,6 +63,22 @@ public class RoundTests : GameTest
     }
 
     [Fact]
+    public void FailedDatabaseLoadLeavesNoFileSoALaterStartCopiesIt()
+    {
+        string dataPath = Application.dataPath;
+        Application.dataPath = Directory.CreateTempSubdirectory().FullName;
+        Program.Start();
+        Program.Click("Play");
+        Application.dataPath = dataPath;
+        string persistent = Application.persistentDataPath;
+        NewSession();
+        Application.persistentDataPath = persistent;
+        Program.Start();
+        Program.Click("Play");
+        Assert.NotNull(gm.GetCorrectWord());
+    }
+
+    [Fact]
     public void WordCheckReadsTheBigDatabase()
     {
         Program.Start();
@@ -82,5 +101,26 @@ public class RoundTests : GameTest
             gm.GenerateWord();
         }
         Assert.True(found);
+    }
+
+    /// <summary>Always draws the last untried rule, so the rules are tried from 99 down to 0.</summary>
+    class LastDraw : System.Random
+    {
+        public override int Next(int minValue, int maxValue) => maxValue - 1;
+    }
+
+    [Fact]
+    public void RuleLeftInTheFirstSlotIsTriedToo()
+    {
+        typeof(GameManager).GetField("rand", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new LastDraw());
+        CleanWords("match");
+        Program.Start();
+        Program.Click("Play");
+        while (gm.GetWrongWord() == null)
+        {
+            Engine.Frame();
+            gm.GenerateWord();
+        }
+        Assert.Equal("matsh", gm.GetWrongWord());
     }
 }

@@ -59,8 +59,20 @@ public class AdManager : MonoBehaviour
         SceneManager.sceneLoaded += OnLevelFinishedLoading;
     }
 
+    // A copy that destroys itself in Start stops reacting to scene loads.
+    void OnDisable()
+    {
+        SceneManager.sceneLoaded -= OnLevelFinishedLoading;
+    }
+
     void OnLevelFinishedLoading(Scene scene, LoadSceneMode mode)
     {
+        // A copy gets the load it was made in before its Start destroys it; the ads stay with the
+        // kept instance.
+        if (instance != null && instance != this)
+        {
+            return;
+        }
         int index = scene.buildIndex;
 
         // After every scene load the existing banner is pinned back to the bottom.

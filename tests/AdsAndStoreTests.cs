@@ -41,6 +41,10 @@ public class AdsAndStoreTests : GameTest
         Program.Click("Ads");
         Assert.Contains("[store] remove_ads refused: not paid", output.ToString());
         Assert.Equal(0, PlayerPrefs.GetInt("RemoveAds"));
+        Program.Click("Store");
+        Program.Click("Main Menu");
+        Assert.Equal(1, BannerView.showing);
+        Assert.Single(SceneManager.sceneLoaded.GetInvocationList());
 
         UnityPurchasing.paysForTests = true;
         Program.Click("Ads");

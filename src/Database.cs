@@ -144,9 +144,7 @@ public class Database : MonoBehaviour
             Debug.Log("Database written");
         }
 
-        string dbPath = filepath;
-        dbPath = "URI=file:" + dbPath;
-        return dbPath;
+        return "URI=file:" + filepath;
     }
 }
 

@@ -126,9 +126,9 @@ public class GameManager : MonoBehaviour
         {
             // The range is the untried part of the list, 0 to i, so index 0 can be drawn too, and
             // the last pass tries the one rule left there.
-            int rInd = rand.Next(0, i + 1);
-            int temp = order[rInd];
-            order[rInd] = order[i];
+            int randomIndex = rand.Next(0, i + 1);
+            int temp = order[randomIndex];
+            order[randomIndex] = order[i];
             order[i] = temp;
             switch (order[i])
             {

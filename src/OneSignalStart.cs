@@ -6,7 +6,7 @@ using UnityEngine;
 public class OneSignalStart : MonoBehaviour
 {
     /// <summary>
-    /// Not assigned or read anywhere in the shown code.
+    /// Not assigned or read anywhere.
     /// </summary>
     static OneSignal.NotificationOpened ph;
 
